@@ -1,0 +1,9 @@
+namespace Host
+{
+    public static class Program
+    {
+        public static void Main()
+        {
+        }
+    }
+}
