@@ -83,14 +83,13 @@ public class MainMenuScript : MonoBehaviour
 
     public void updatePresetText()
     {
-        // The header shows maxPage from the last refresh, since it is recomputed just below.
+        maxPage = (int)Mathf.Floor(SettingsScript.Instance.currentVariables.Count / itemsPerPage);
         textPresetContents.text = ("page " + page + "/" + maxPage) + "\n\n";
 
         //number of pages is (numitem/itemsperpage)
 
 
 
-        maxPage = (int)Mathf.Floor(SettingsScript.Instance.currentVariables.Count / itemsPerPage);
         Debug.LogFormat("max page: {0}", maxPage);
 
 

@@ -88,7 +88,8 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Behaviours() =>
             objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
 
-        internal static IEnumerable<T> Live<T>() where T : Component =>
+        // The enabled components of type T on the objects that run.
+        public static IEnumerable<T> Live<T>() where T : Component =>
             objects.Where(o => o.live).SelectMany(o => o.components.OfType<T>()).Where(c => !(c is Behaviour b) || b.enabled);
 
         // Calls the message by name on a behaviour that still runs; like the engine, an exception is logged and play goes on.
