@@ -17,6 +17,8 @@ namespace Host
             CultureInfo.CurrentCulture = CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
             Engine.Reset();
             SceneManager.AddScene("menu", Scenes.Menu);
+            SceneManager.AddScene("sss", Scenes.Arena);
+            SceneManager.AddScene("loseScreen", Scenes.LoseScreen);
             SceneManager.LoadScene("menu");
             SceneManager.ApplyLoad();
             Engine.Frame();

@@ -53,6 +53,10 @@ public class BoulderSpawnerScript : MonoBehaviour
                     // Each boulder lands within r of the cluster centre, clamped to the same
                     // bounds, and starts at a random height so they fall at staggered times.
                     b.transform.position = new Vector3(Mathf.Clamp(x + Random.Range(-1 * r, r), l, u), Random.Range(15f, 30f), Mathf.Clamp(z + Random.Range(-1 * r, r), l, u));
+
+                    GameObject d = Instantiate(dropIndicator);
+                    d.transform.position = new Vector3(b.transform.position.x, 0, b.transform.position.z);
+                    d.GetComponent<DropIndicatorScript>().boulder = b;
                 }
             }
         }

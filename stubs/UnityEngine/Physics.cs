@@ -93,12 +93,14 @@ namespace UnityEngine
 
         static Dictionary<long, (Collider a, Collider b)> touching = new Dictionary<long, (Collider, Collider)>();
 
-        // Moves one axis at a time, stopped by the solid colliders outside the mover that it did not already overlap.
-        internal static Vector3 Sweep(Collider self, Vector3 motion, out bool landed)
+        // Moves one axis at a time, stopped by the solid colliders outside the mover that it did not already overlap
+        // (when the step began, where the bounds from then are given).
+        internal static Vector3 Sweep(Collider self, Vector3 motion, out bool landed, Dictionary<Collider, Bounds> before = null)
         {
             Bounds b = self.bounds;
-            var blockers = Engine.Live<Collider>().Where(c => !c.isTrigger && !c.transform.IsChildOf(self.transform))
-                .Select(c => c.bounds).Where(o => !o.Overlaps(b)).ToList();
+            Bounds Before(Collider c) => before != null && before.TryGetValue(c, out var start) ? start : c.bounds;
+            var blockers = Engine.Live<Collider>().Where(c => !c.isTrigger && !c.transform.IsChildOf(self.transform) && !Before(c).Overlaps(Before(self)))
+                .Select(c => c.bounds).ToList();
             Vector3 moved = Vector3.zero;
             landed = false;
             for (int axis = 0; axis < 3; axis++)
@@ -120,17 +122,20 @@ namespace UnityEngine
             return moved;
         }
 
-        // Falls the bodies, then tells each side of every trigger pair that starts or stops overlapping.
+        // Falls the bodies, lowest first so that none is stopped by where the one below it was, then tells each side of
+        // every trigger pair that starts or stops overlapping.
         internal static void Step()
         {
-            foreach (var body in Engine.Live<Rigidbody>().ToList())
+            var bodies = Engine.Live<Rigidbody>().OrderBy(b => b.transform.position.y).ToList();
+            var before = bodies.Count == 0 ? null : Engine.Live<Collider>().ToDictionary(c => c, c => c.bounds);
+            foreach (var body in bodies)
             {
                 body.velocity += gravity * Time.deltaTime;
                 Vector3 motion = body.velocity * Time.deltaTime;
                 bool landed = false;
                 var own = body.GetComponent<Collider>();
                 if (own != null && own.enabled)
-                    motion = Sweep(own, motion, out landed);
+                    motion = Sweep(own, motion, out landed, before);
                 body.transform.position += motion;
                 if (landed) body.velocity.y = 0;
             }
