@@ -97,6 +97,8 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
+        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+
         public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
     }
 
