@@ -37,17 +37,10 @@ namespace Host
             return go;
         }
 
-        static GameObject Shown(string name, Transform parent)
+        static GameObject With<T>(string name, Transform parent) where T : Component, new()
         {
             var go = Make(name, parent);
-            go.AddComponent<MeshRenderer>();
-            return go;
-        }
-
-        static GameObject Line(string name, Transform parent)
-        {
-            var go = Make(name, parent);
-            go.AddComponent<LineRenderer>();
+            go.AddComponent<T>();
             return go;
         }
 
@@ -114,7 +107,7 @@ namespace Host
             controller.sensorNegZ.transform.localPosition = new Vector3(0, 0, -0.6f);
             foreach (Transform sensor in player.transform)
                 sensor.localScale = new Vector3(0.2f, 0.2f, 0.2f);
-            controller.hoverCube = Shown("HoverCube", null);
+            controller.hoverCube = With<MeshRenderer>("HoverCube", null);
             controller.hoverCube.GetComponent<MeshRenderer>().enabled = false;
             Make("Light", player.transform, 0, 2, 0).AddComponent<LightController>();
 
@@ -136,7 +129,7 @@ namespace Host
             tileTrigger.transform.localScale = new Vector3(1, 0.2f, 1);
             var falling = tileTrigger.GetComponent<tileGroundScript>();
             falling.mode = 1;
-            falling.delayIndicator = Shown("DelayIndicator", tile.transform);
+            falling.delayIndicator = With<MeshRenderer>("DelayIndicator", tile.transform);
             falling.delayIndicator.transform.localPosition = new Vector3(0, 0.48f, 0);
             falling.defaultMaterial = new Material("Tile");
             falling.secondMaterial = new Material("TileFalling");
@@ -190,8 +183,8 @@ namespace Host
             var bomb = spikeBomb.AddComponent<SpikeBombScript>();
             bomb.spikes1 = Trigger<SpikeBombCollider>("Spikes1", spikeBomb.transform);
             bomb.spikes2 = Trigger<SpikeBombCollider>("Spikes2", spikeBomb.transform);
-            bomb.laserRed = Line("LaserRed", spikeBomb.transform);
-            bomb.laserWhite = Line("LaserWhite", spikeBomb.transform);
+            bomb.laserRed = With<LineRenderer>("LaserRed", spikeBomb.transform);
+            bomb.laserWhite = With<LineRenderer>("LaserWhite", spikeBomb.transform);
             var bombs = Make("SpikeBombSpawner").AddComponent<SpikeBombController>();
             bombs.scoreOrb = orb;
             bombs.spikeBomb = spikeBomb;
@@ -200,7 +193,7 @@ namespace Host
             var crush = crusher.AddComponent<crusherScript>();
             crush.topCube = Solid("TopCube", crusher.transform, "Crushable");
             crush.bottomCube = Solid("BottomCube", crusher.transform, "Crushable");
-            crush.laserWhite = Line("LaserWhite", crusher.transform);
+            crush.laserWhite = With<LineRenderer>("LaserWhite", crusher.transform);
             crush.laserWhite.AddComponent<LaserScript>();
             Make("CrusherSpawner").AddComponent<crusherSpawnerController>().crusher = crusher;
 
@@ -209,8 +202,8 @@ namespace Host
             boulder.AddComponent<growBombScript>();
             var dropIndicator = Prefab("DropIndicator");
             var mark = dropIndicator.AddComponent<DropIndicatorScript>();
-            mark.cylinderX = Shown("CylinderX", dropIndicator.transform);
-            mark.cylinderZ = Shown("CylinderZ", dropIndicator.transform);
+            mark.cylinderX = With<MeshRenderer>("CylinderX", dropIndicator.transform);
+            mark.cylinderZ = With<MeshRenderer>("CylinderZ", dropIndicator.transform);
             var boulders = Make("BoulderSpawner").AddComponent<BoulderSpawnerScript>();
             boulders.boulder = boulder;
             boulders.dropIndicator = dropIndicator;
