@@ -181,7 +181,7 @@ namespace UnityEngine
                     bool engineType = t.Namespace != null && (t.Namespace.StartsWith("UnityEngine") || t.Namespace == "TMPro");
                     foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        if ((!f.IsPublic && !engineType) || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+                        if ((!f.IsPublic && !engineType) || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                         object value = f.GetValue(from);
                         if (value is Object o && map.TryGetValue(o, out var mapped)) value = mapped;
                         else if (value is Array a) value = a.Clone();
