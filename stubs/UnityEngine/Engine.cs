@@ -64,7 +64,7 @@ namespace UnityEngine
             Input.NextFrame();
 
             List<MonoBehaviour> starting;
-            while ((starting = Behaviours().Where(b => !b.started).ToList()).Count > 0)
+            while ((starting = Live<MonoBehaviour>().Where(b => !b.started).ToList()).Count > 0)
                 foreach (var b in starting)
                 {
                     b.started = true;
@@ -73,10 +73,10 @@ namespace UnityEngine
 
             if (Time.timeScale > 0)
                 Physics.Step();
-            foreach (var b in Behaviours().ToList())
+            foreach (var b in Live<MonoBehaviour>().ToList())
                 if (b.started) Send(b, "Update");
             RunCoroutines();
-            foreach (var b in Behaviours().ToList())
+            foreach (var b in Live<MonoBehaviour>().ToList())
                 if (b.started) Send(b, "LateUpdate");
 
             foreach (var o in toDestroy.ToList())
@@ -84,9 +84,6 @@ namespace UnityEngine
             toDestroy.Clear();
             SceneManager.ApplyLoad();
         }
-
-        static IEnumerable<MonoBehaviour> Behaviours() =>
-            objects.Where(o => o.live).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled);
 
         // The enabled components of type T on the objects that run.
         public static IEnumerable<T> Live<T>() where T : Component =>
