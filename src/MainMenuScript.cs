@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -215,7 +216,7 @@ public class MainMenuScript : MonoBehaviour
                                 SettingsScript.Instance.Vars[tempArray[0]] = (int.Parse(tempArray[1]));
                                 break;
                             case 1:
-                                SettingsScript.Instance.Vars[tempArray[0]] = (float.Parse(tempArray[1]));
+                                SettingsScript.Instance.Vars[tempArray[0]] = (float.Parse(tempArray[1], CultureInfo.InvariantCulture));
                                 break;
                             case 2:
                                 SettingsScript.Instance.Vars[tempArray[0]] = (bool.Parse(tempArray[1]));
@@ -236,7 +237,7 @@ public class MainMenuScript : MonoBehaviour
                                 SettingsScript.Instance.Vars.Add(tempArray[0], (int.Parse(tempArray[1])));
                                 break;
                             case 1:
-                                SettingsScript.Instance.Vars.Add(tempArray[0], (float.Parse(tempArray[1])));
+                                SettingsScript.Instance.Vars.Add(tempArray[0], (float.Parse(tempArray[1], CultureInfo.InvariantCulture)));
                                 break;
                             case 2:
                                 SettingsScript.Instance.Vars.Add(tempArray[0], (bool.Parse(tempArray[1])));

@@ -52,17 +52,16 @@ public class WallController : MonoBehaviour
         {
             float worldSize = (float) SettingsScript.Instance.Vars["worldSize"];
 
-            // The resize path uses a height of 1 and places the wall centres on the edge, unlike
-            // the layout set up in Start.
-            wallTop.transform.localScale = new Vector3(worldSize, 1, 3);
-            wallBottom.transform.localScale = new Vector3(worldSize, 1, 3);
-            wallLeft.transform.localScale = new Vector3(3, 1, worldSize);
-            wallRight.transform.localScale = new Vector3(3, 1, worldSize);
+            // The same layout as in Start.
+            wallTop.transform.localScale = new Vector3(worldSize, wallHeight, wallWidth);
+            wallBottom.transform.localScale = new Vector3(worldSize, wallHeight, wallWidth);
+            wallLeft.transform.localScale = new Vector3(wallWidth, wallHeight, worldSize);
+            wallRight.transform.localScale = new Vector3(wallWidth, wallHeight, worldSize);
 
-            wallTop.transform.position = new Vector3(0, yHeight, worldSize / 2);
-            wallBottom.transform.position = new Vector3(0, yHeight, -worldSize / 2);
-            wallLeft.transform.position = new Vector3(-worldSize / 2, yHeight, 0);
-            wallRight.transform.position = new Vector3(worldSize / 2, yHeight, 0);
+            wallTop.transform.position = new Vector3(0, yHeight, worldSize / 2 + wallWidth / 2);
+            wallBottom.transform.position = new Vector3(0, yHeight, -worldSize / 2 - wallWidth / 2);
+            wallLeft.transform.position = new Vector3(-worldSize / 2 - wallWidth / 2, yHeight, 0);
+            wallRight.transform.position = new Vector3(worldSize / 2 + wallWidth / 2, yHeight, 0);
 
             currentLoaded = worldSize;
         }

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Host;
 using Xunit;
@@ -40,6 +41,22 @@ public class MenuTests
         Run("type load preset9");
         Assert.Equal("Current Preset: 1", Text("PresetLabel"));
         Assert.Equal(50f, Setting("worldSize"));
+
+        // The files write dot decimals, whatever the player's locale.
+        var comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
+        {
+            Run("type load preset1");
+            Assert.Equal(4.5f, Setting("basicWallsTimer"));
+            Assert.Equal(0.05f, Setting("crusherSpeedScale"));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        }
     }
 
     [Fact]
