@@ -192,7 +192,7 @@ public class PlayerController : MonoBehaviour
     {
         // The score is stored in the persistent settings table so it survives the scene change
         // after the camera pause.
-        SettingsScript.Instance.Vars["finalScore"] = (float) scoreController.GetComponent<ScoreController>().rawScore;
+        SettingsScript.Instance.Vars["finalScore"] = scoreController.GetComponent<ScoreController>().rawScore;
         Time.timeScale = 0;
         StartCoroutine(camera.GetComponent<CameraController>().PauseCamera());
     }

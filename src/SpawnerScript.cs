@@ -38,7 +38,7 @@ public class SpawnerScript : MonoBehaviour
         {
             timeRem = spawnDelay;
 
-            Debug.LogFormat("{0} {1}", spawnDelay, (float) SettingsScript.Instance.Vars["basicWallsTimer"]);
+            Debug.LogFormat("{0} {1}", spawnDelay, SettingsScript.Instance.Vars["basicWallsTimer"]);
 
             if(enabled)
                 spawnObstacle();

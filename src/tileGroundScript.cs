@@ -36,7 +36,7 @@ public class tileGroundScript : MonoBehaviour
                 
                 // Indicator grows from 0 to full as the countdown runs; e.g. delay 2 with 0.5 left
                 // gives 0.75.
-                float scaleAmount = 1f - (currentDelay / delayBeforeDrop * 1);
+                float scaleAmount = 1f - (currentDelay / delayBeforeDrop);
                 scaleAmount = UnityEngine.Mathf.Clamp(scaleAmount,0,1);
                 delayIndicator.transform.localScale = new Vector3(scaleAmount,0.1f,scaleAmount);
                 if(currentDelay <= 0)
