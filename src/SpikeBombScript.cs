@@ -40,7 +40,7 @@ public class SpikeBombScript : MonoBehaviour
         lineRed = laserRed.GetComponent<LineRenderer>();
         lineWhite = laserWhite.GetComponent<LineRenderer>();
 
-        Vector3[] redArr = new Vector3[] { new Vector3(0, 20, 0) + transform.position, new Vector3(0, 20, 0) + transform.position, new Vector3(0, 8, 0) + transform.position };
+        Vector3[] redArr = new Vector3[] { new Vector3(0, laserHeightMax, 0) + transform.position, new Vector3(0, laserHeightMax, 0) + transform.position, new Vector3(0, 8, 0) + transform.position };
 
         lineRed.positionCount = 3;
         lineRed.SetPositions(redArr);
