@@ -40,7 +40,7 @@ public class growBombScript : MonoBehaviour
         {
             UnityEngine.Object.Destroy(gameObject);
         }
-        // Treated as landed once vertical velocity stops falling below 5 units; the sphere and
+        // Treated as landed once it is below a height of 5 and no longer falling; the sphere and
         // Rigidbody are swapped for a convex trigger mesh so the bomb can register OnTriggerEnter.
         if(transform.GetComponent<Rigidbody>() != null && transform.GetComponent<Rigidbody>().velocity.y >= -0.01f && transform.position.y < 5f)
         {

@@ -27,8 +27,8 @@ public class holeObstacleScript : MonoBehaviour
         float y = 0.9f;
 
         // Picks the width of the left wall segment so the hole fits inside the arena; e.g.
-        // worldSize 20 and holeSize 3.5 give a start point from 1 to 15, since the upper bound is
-        // exclusive.
+        // worldSize 20 and holeSize 3.5 give a start point from 1 to 14, since the upper bound 15
+        // is exclusive.
         startPoint = Random.Range(1,(int)Mathf.Floor(worldSize-1-Mathf.Ceil(holeSize)));
         
         startCube.transform.localScale = new Vector3(startPoint,height,thickness);
