@@ -107,9 +107,9 @@ public class JumpProgressScript : MonoBehaviour
             progressBars[j].transform.localScale = new Vector3(0, 0, 0);
         }
 
-        // Share of the recharge left to go: 0 just after a jump, rising to 1 once currJumpDelay
+        // Share of the recharge done: 0 just after a jump, rising to 1 once currJumpDelay
         // reaches 0. A jumpDelay of 0 gives a division by zero.
-        float remainingJumpProgress = (player.GetComponent<PlayerController>().jumpDelay - player.GetComponent<PlayerController>().currJumpDelay) / player.GetComponent<PlayerController>().jumpDelay;
+        float rechargeProgress = (player.GetComponent<PlayerController>().jumpDelay - player.GetComponent<PlayerController>().currJumpDelay) / player.GetComponent<PlayerController>().jumpDelay;
 
         int i = 0;
         for (i = 0; i < player.GetComponent<PlayerController>().currNumJumps; i++)
@@ -146,10 +146,10 @@ public class JumpProgressScript : MonoBehaviour
             {
                 // The recharging bar grows from 0 to full length as the delay counts down.
                 float ratio = worldSize / 4;
-                progressBars[(i * 4) + 0].transform.localScale = new Vector3(ratio * remainingJumpProgress, thickness, boardWidth);
-                progressBars[(i * 4) + 1].transform.localScale = new Vector3(ratio* remainingJumpProgress, thickness, boardWidth);
-                progressBars[(i * 4) + 2].transform.localScale = new Vector3(boardWidth, thickness, ratio * remainingJumpProgress);
-                progressBars[(i * 4) + 3].transform.localScale = new Vector3(boardWidth, thickness, ratio * remainingJumpProgress);
+                progressBars[(i * 4) + 0].transform.localScale = new Vector3(ratio * rechargeProgress, thickness, boardWidth);
+                progressBars[(i * 4) + 1].transform.localScale = new Vector3(ratio* rechargeProgress, thickness, boardWidth);
+                progressBars[(i * 4) + 2].transform.localScale = new Vector3(boardWidth, thickness, ratio * rechargeProgress);
+                progressBars[(i * 4) + 3].transform.localScale = new Vector3(boardWidth, thickness, ratio * rechargeProgress);
 
 
 
